@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Threading;
+
+namespace AutoUpdate
+{
+    public class DownThread
+    {
+        public delegate void ShowProgressDelegate(int totalStep, int currentStep);
+        public delegate void UnZipDelegate(string fileName);
+
+        autohttpdown dl_;
+
+        public string fileName { get; set; }
+        Control invokeControl_;
+        UnZipDelegate unZip_;
+        ShowProgressDelegate process_;
+        string FileName_;
+
+
+        public void down(string url, string FileName, ShowProgressDelegate process, UnZipDelegate unZip,Control t)
+        {
+            unZip_ = unZip;
+            FileName_ = FileName;
+            process_ = process;
+            invokeControl_ = t;
+            if (dl_ == null)
+            {
+                string directory = Path.Combine(Environment.CurrentDirectory);
+                if (!Directory.Exists(directory))
+                {
+                    Directory.CreateDirectory(directory);
+                }
+                dl_ = new autohttpdown(url.Trim(), directory);
+                dl_.Step = 512000;
+            }
+
+
+            ParameterizedThreadStart pts = new ParameterizedThreadStart(SetProgress);
+            Thread downLoadThread = new Thread(pts);
+            downLoadThread.IsBackground = true;
+            downLoadThread.Start();
+        }
+
+        private void SetProgress(object state)
+        {
+            object[] objectss = new object[2] { 100, 0 };
+            while (!dl_.IsFinished)
+            {
+                dl_.Download();
+                objectss[1] = (int)dl_.CurrentProgress;
+                if (process_ != null)
+                {
+                    invokeControl_.Invoke(process_, objectss);
+                }
+            }
+
+            unZip_.Invoke(FileName_);
+        }
+
+
+    }
+}
