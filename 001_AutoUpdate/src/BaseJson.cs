@@ -1,0 +1,7 @@
+namespace AutoUpdate
+{
+    public class BaseJson<T>
+    {
+        public T data { get; set; }
+    }
+}
