@@ -30,7 +30,11 @@ static class Program
         while (true)
         {
             TcpClient client = listener.AcceptTcpClient();
-            new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            new Thread(() =>
+            {
+                try { Serve(client); }
+                catch (IOException) { } // the client went away
+            }) { IsBackground = true }.Start();
         }
     }
 
