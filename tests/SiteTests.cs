@@ -68,8 +68,6 @@ public class SiteTests : IClassFixture<SiteFixture>
         this.site = site;
     }
 
-    static ByteArrayContent Picture(byte[] bytes) => new ByteArrayContent(bytes);
-
     [Fact]
     public void UploadFileListsBucketsAndObjects()
     {
@@ -88,7 +86,7 @@ public class SiteTests : IClassFixture<SiteFixture>
         foreach (Match hidden in Regex.Matches(site.Get("Upload_file.aspx"), "name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
             form.Add(new StringContent(hidden.Groups[2].Value), hidden.Groups[1].Value);
         form.Add(new StringContent("上传"), "Button1");
-        form.Add(Picture(new byte[] { 1, 2, 3 }), "FileUpload1", "photo.jpg");
+        form.Add(new ByteArrayContent(new byte[] { 1, 2, 3 }), "FileUpload1", "photo.jpg");
 
         string page = site.Post("Upload_file.aspx", form);
 
@@ -107,7 +105,7 @@ public class SiteTests : IClassFixture<SiteFixture>
         File.WriteAllText(mark, "");
         try
         {
-            var form = new MultipartFormDataContent { { Picture(new byte[] { 4, 5 }), "Filedata", "dir\\face.jpg" } };
+            var form = new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 4, 5 }), "Filedata", "dir\\face.jpg" } };
             string uri = "http://hd3p.oss.aliyuncs.com/pic/face.jpg";
             Assert.Equal(uri + "|" + uri + "|" + uri + "|pic/face.jpg", site.Post("UploadHandler.ashx", form));
             Assert.Equal(new byte[] { 4, 5 }, File.ReadAllBytes(Path.Combine(site.Store, "hd3p", "pic", "face.jpg")));
@@ -122,8 +120,8 @@ public class SiteTests : IClassFixture<SiteFixture>
     public void IndexHoldsTheHiddenPhotoFields()
     {
         string page = site.Get("index.aspx");
-        Assert.Matches("<input name=\"photo_name\" id=\"photo_name\" type=\"hidden\" />", page);
-        Assert.Matches("<input name=\"focus_photo\" id=\"focus_photo\" type=\"hidden\" />", page);
+        Assert.Contains("<input name=\"photo_name\" id=\"photo_name\" type=\"hidden\" />", page);
+        Assert.Contains("<input name=\"focus_photo\" id=\"focus_photo\" type=\"hidden\" />", page);
         Assert.Contains("UploadHandler.ashx", page);
     }
 }
