@@ -41,11 +41,12 @@ namespace Aliyun.OpenServices.OpenStorageService
         {
             if (!Directory.Exists(Path.Combine(root, bucketName)))
                 throw new InvalidOperationException("NoSuchBucket: " + bucketName);
-            foreach (string path in new[] { Path.Combine(root, bucketName, key), Path.Combine(root, ".meta", bucketName, key) })
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (FileStream file = File.Create(Path.Combine(root, bucketName, key)))
+            string path = Path.Combine(root, bucketName, key), meta = Path.Combine(root, ".meta", bucketName, key);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            Directory.CreateDirectory(Path.GetDirectoryName(meta));
+            using (FileStream file = File.Create(path))
                 content.CopyTo(file);
-            File.WriteAllText(Path.Combine(root, ".meta", bucketName, key), metadata.ContentType ?? "");
+            File.WriteAllText(meta, metadata.ContentType ?? "");
             return new PutObjectResult();
         }
 
