@@ -37,6 +37,15 @@ public class UpdaterTests : IDisposable
         return folder;
     }
 
+    // A folder holding the updater as it is shipped, to run it from.
+    static string NewAppFolder()
+    {
+        string app = NewFolder();
+        foreach (string file in Directory.GetFiles(Bin, "*.dll").Concat(new[] { Path.Combine(Bin, "AutoUpdate.exe") }))
+            File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
+        return app;
+    }
+
     public void Dispose()
     {
         WebRequest.DefaultWebProxy = originalProxy;
@@ -62,9 +71,7 @@ public class UpdaterTests : IDisposable
         var data = new byte[1200000]; // more than one download step of 512000 bytes
         new Random(1).NextBytes(data);
         File.WriteAllBytes(Path.Combine(package, "data.bin"), data);
-        string app = NewFolder();
-        foreach (string file in Directory.GetFiles(Bin, "*.dll").Concat(new[] { Path.Combine(Bin, "AutoUpdate.exe") }))
-            File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
+        string app = NewAppFolder();
 
         var start = new ProcessStartInfo("mono", "AutoUpdate.exe") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true };
         start.EnvironmentVariables["http_proxy"] = StartSite("99.0.0.0", package);
@@ -75,6 +82,27 @@ public class UpdaterTests : IDisposable
         }
         Assert.Equal(data, File.ReadAllBytes(Path.Combine(app, "data.bin")));
         Assert.False(File.Exists(Path.Combine(app, "update.zip")));
+    }
+
+    [Fact]
+    public void UpdateStopsWithTheCodesMessageWhenTheSiteGoesAwayDuringTheDownload()
+    {
+        string package = NewFolder();
+        var data = new byte[5000000];
+        new Random(1).NextBytes(data);
+        File.WriteAllBytes(Path.Combine(package, "data.bin"), data);
+        string app = NewAppFolder();
+
+        var start = new ProcessStartInfo("mono", "AutoUpdate.exe") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardError = true };
+        start.EnvironmentVariables["http_proxy"] = StartSite("99.0.0.0", package);
+        using (Process updater = Process.Start(start))
+        {
+            for (int i = 0; i < 60000 && !File.Exists(Path.Combine(app, "update.zip")); i++) Thread.Sleep(1);
+            site.Kill();
+            Assert.True(updater.WaitForExit(60000), "the updater did not quit");
+            Assert.Contains("更新出现错误，请确认网络连接无误后重试！", updater.StandardError.ReadToEnd());
+        }
+        Assert.False(File.Exists(Path.Combine(app, "data.bin")));
     }
 
     [Fact]
@@ -92,19 +120,28 @@ public class UpdaterTests : IDisposable
     public void JsonDownHandsTheDocumentToTheCallbackOnTheControlsThread()
     {
         string address = StartSite("3.2.1.0", NewFolder());
+        var closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        string unreachable = "http://" + closed.LocalEndpoint;
+        closed.Stop();
         using (var control = new Control())
         {
             IntPtr handle = control.Handle;
-            string text = null;
-            int callbackThread = 0;
-            new JsonDown().getDownUrl(address + "/api/pcapi/pcversion", str => { text = str; callbackThread = Thread.CurrentThread.ManagedThreadId; }, control);
-            for (int i = 0; text == null && i < 1000; i++)
+            string Fetch(string url)
             {
-                Application.DoEvents();
-                Thread.Sleep(10);
+                string text = null;
+                int callbackThread = 0;
+                new JsonDown().getDownUrl(url, str => { text = str; callbackThread = Thread.CurrentThread.ManagedThreadId; }, control);
+                for (int i = 0; text == null && i < 1000; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, callbackThread);
+                return text;
             }
-            Assert.StartsWith("{\"data\":{\"versionCode\":\"3.2.1.0\"", text);
-            Assert.Equal(Thread.CurrentThread.ManagedThreadId, callbackThread);
+            Assert.StartsWith("{\"data\":{\"versionCode\":\"3.2.1.0\"", Fetch(address + "/api/pcapi/pcversion"));
+            Assert.Equal("", Fetch(unreachable + "/api/pcapi/pcversion"));
         }
     }
 }

@@ -46,14 +46,22 @@ namespace AutoUpdate
         private void SetProgress(object state)
         {
             object[] objectss = new object[2] { 100, 0 };
-            while (!dl_.IsFinished)
+            try
             {
-                dl_.Download();
-                objectss[1] = (int)dl_.CurrentProgress;
-                if (process_ != null)
+                while (!dl_.IsFinished)
                 {
-                    invokeControl_.Invoke(process_, objectss);
+                    dl_.Download();
+                    objectss[1] = (int)dl_.CurrentProgress;
+                    if (process_ != null)
+                    {
+                        invokeControl_.Invoke(process_, objectss);
+                    }
                 }
+            }
+            catch (Exception)
+            {
+                dl_.Dispose();
+                throw new Exception("更新出现错误，请确认网络连接无误后重试！");
             }
 
             unZip_.Invoke(FileName_);

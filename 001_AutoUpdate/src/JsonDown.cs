@@ -26,6 +26,7 @@ namespace AutoUpdate
 
         public void jsonDown(object arg)
         {
+            String result_json = "";
             try
             {
                 HttpWebRequest req = WebRequest.Create(url_) as HttpWebRequest;
@@ -48,27 +49,31 @@ namespace AutoUpdate
 
                 byte[] bytes = MStream.ToArray();
                 int position = 0;
-                for (position = 0; position < 16; position++)
+                for (position = 0; position < 16 && position < bytes.Length; position++)
                 {
                     if (bytes[position] == 0x7B)
                     {
                         break;
                     }
                 }
+                if (position == 16 || position == bytes.Length)
+                {
+                    position = 0;
+                }
 
-                String result_json = System.Text.Encoding.UTF8.GetString(bytes, position, CurrentSize - position);
+                result_json = System.Text.Encoding.UTF8.GetString(bytes, position, CurrentSize - position);
                 String frist = result_json.Substring(0, 1);
                 Nstream.Close();
                 MStream.Close();
-
-                downLoadEnd t = (downLoadEnd)arg;
-                ctrl_.Invoke(t, result_json);
             }
             catch (Exception)
             {
                 int a = 0;
                 a++;
             }
+
+            downLoadEnd t = (downLoadEnd)arg;
+            ctrl_.Invoke(t, result_json);
 
              
         }

@@ -51,7 +51,7 @@ namespace AutoUpdate
             this.directory = directory;
             fileName = url.Substring(url.LastIndexOf('/') + 1);
             filePath = Path.Combine(this.directory, fileName);
-            fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            fs = new FileStream(filePath, FileMode.Create, FileAccess.ReadWrite);
         }
 
         public void Download()
@@ -108,6 +108,7 @@ namespace AutoUpdate
             HttpWebRequest HttpWebRequest1 = (HttpWebRequest)HttpWebRequest.Create(url);
             WebResponse Response = HttpWebRequest1.GetResponse();
             totalSize = Response.ContentLength;
+            Response.Close();
         }
 
         private byte[] Buffer { get { if (bufferSize <= 0) bufferSize = 1024; return new byte[bufferSize]; } }
@@ -142,12 +143,16 @@ namespace AutoUpdate
 
                 byte[] bytes = MStream.ToArray();
                 int position = 0;
-                for (position = 0; position < 16; position++)
+                for (position = 0; position < 16 && position < bytes.Length; position++)
                 {
                     if (bytes[position] == 0x7B)
                     {
                         break;
                     }
+                }
+                if (position == 16 || position == bytes.Length)
+                {
+                    position = 0;
                 }
 
                 String result_json = System.Text.Encoding.UTF8.GetString(bytes, position, CurrentSize - position);
@@ -188,12 +193,16 @@ namespace AutoUpdate
 
                 byte[] bytes = MStream.ToArray();
                 int position = 0;
-                for (position = 0; position < 16; position++)
+                for (position = 0; position < 16 && position < bytes.Length; position++)
                 {
                     if (bytes[position] == 0x7B)
                     {
                         break;
                     }
+                }
+                if (position == 16 || position == bytes.Length)
+                {
+                    position = 0;
                 }
 
                 String result_json = System.Text.Encoding.UTF8.GetString(bytes, position, CurrentSize - position);
