@@ -80,18 +80,33 @@ public class SiteTests : IClassFixture<SiteFixture>
     }
 
     [Fact]
-    public void UploadFileStoresTheChosenFileAndShowsAPresignedImage()
+    public void UploadFileStoresTheChosenFileAndShowsItsImage()
     {
-        var form = new MultipartFormDataContent();
-        foreach (Match hidden in Regex.Matches(site.Get("Upload_file.aspx"), "name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
-            form.Add(new StringContent(hidden.Groups[2].Value), hidden.Groups[1].Value);
-        form.Add(new StringContent("上传"), "Button1");
-        form.Add(new ByteArrayContent(new byte[] { 1, 2, 3 }), "FileUpload1", "photo.jpg");
+        string Upload(string fileName)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (Match hidden in Regex.Matches(site.Get("Upload_file.aspx"), "name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
+                form.Add(new StringContent(hidden.Groups[2].Value), hidden.Groups[1].Value);
+            form.Add(new StringContent("上传"), "Button1");
+            form.Add(new ByteArrayContent(new byte[] { 1, 2, 3 }), "FileUpload1", fileName);
+            return site.Post("Upload_file.aspx", form);
+        }
 
-        string page = site.Post("Upload_file.aspx", form);
-
+        string page = Upload("photo.jpg");
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(site.Store, "hd3p", "sex", "photo.jpg")));
-        Assert.Matches("^<img src=http://oss.aliyuncs.com/hd3p/sex/photo.jpg\\?OSSAccessKeyId=\\w+&Expires=\\d+&Signature=\\S+>", page);
+        Assert.Matches("^<img src=\"http://oss.aliyuncs.com/hd3p/sex/photo.jpg\\?OSSAccessKeyId=\\w+&amp;Expires=\\d+&amp;Signature=[^\"]+\">", page);
+
+        string mark = Path.Combine(site.Store, ".meta", "hd3p.public-read");
+        Directory.CreateDirectory(Path.GetDirectoryName(mark));
+        File.WriteAllText(mark, "");
+        try
+        {
+            Assert.StartsWith("<img src=\"http://hd3p.oss.aliyuncs.com/sex/my photo.jpg\">", Upload("my photo.jpg"));
+        }
+        finally
+        {
+            File.Delete(mark);
+        }
     }
 
     [Fact]

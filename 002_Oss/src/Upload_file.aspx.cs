@@ -45,6 +45,11 @@ namespace Oss
         /// <param name="e"></param>
         protected void Button1_Click(object sender, EventArgs e)
         {
+            if (string.IsNullOrEmpty(FileUpload1.FileName))
+            {
+                return;
+            }
+
             //设定文件的头信息
             ObjectMetadata metadata = new ObjectMetadata();
 
@@ -59,6 +64,7 @@ namespace Oss
 
             //获取文件
             OssObject ossObject = ossClient.GetObject(bucketName, objectName);
+            ossObject.Content.Close();
 
             //判断是否公开读取，不公开的读取私有地址
             AccessControlList acl = ossClient.GetBucketAcl(bucketName);
@@ -72,7 +78,7 @@ namespace Oss
                 uri = string.Format("http://{0}.oss.aliyuncs.com/{1}", bucketName, objectName);
             }
 
-            Response.Write(string.Format("<img src={0}>", uri));
+            Response.Write(string.Format("<img src=\"{0}\">", HttpUtility.HtmlAttributeEncode(uri)));
         }
 
         private static string GetLeafName(string fileName)

@@ -7,7 +7,7 @@
         <input type="hidden" id="photo_name" runat="server" />
         <input type="hidden" id="focus_photo" runat="server" />
         <input type="file" id="photo_file" accept="image/*" />
-        <div id="photo_view"></div>
+        <img id="photo_view" />
     </form>
     <script>
         document.getElementById("photo_file").onchange = function () {
@@ -19,7 +19,7 @@
                 var parts = xhr.responseText.split("|");
                 document.getElementById("photo_name").value = parts[3];
                 document.getElementById("focus_photo").value = parts[0];
-                document.getElementById("photo_view").innerHTML = "<img src=" + parts[0] + ">";
+                document.getElementById("photo_view").src = parts[0];
             };
             xhr.send(data);
         };
