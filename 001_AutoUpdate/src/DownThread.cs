@@ -27,7 +27,7 @@ namespace AutoUpdate
             invokeControl_ = t;
             if (dl_ == null)
             {
-                string directory = Path.Combine(Environment.CurrentDirectory);
+                string directory = Environment.CurrentDirectory;
                 if (!Directory.Exists(directory))
                 {
                     Directory.CreateDirectory(directory);

@@ -62,14 +62,11 @@ namespace AutoUpdate
                 }
 
                 result_json = System.Text.Encoding.UTF8.GetString(bytes, position, CurrentSize - position);
-                String frist = result_json.Substring(0, 1);
                 Nstream.Close();
                 MStream.Close();
             }
             catch (Exception)
             {
-                int a = 0;
-                a++;
             }
 
             downLoadEnd t = (downLoadEnd)arg;

@@ -78,7 +78,6 @@ namespace AutoUpdate
             request.AddRange("bytes", (int)from, (int)to);
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
-            string cRange = string.Empty;
             if (response != null)
             {
                 byte[] buffer = this.Buffer;
@@ -156,7 +155,6 @@ namespace AutoUpdate
                 }
 
                 String result_json = System.Text.Encoding.UTF8.GetString(bytes, position, CurrentSize - position);
-                String frist = result_json.Substring(0, 1);
                 Nstream.Close();
                 MStream.Close();
                 return result_json;
@@ -206,7 +204,6 @@ namespace AutoUpdate
                 }
 
                 String result_json = System.Text.Encoding.UTF8.GetString(bytes, position, CurrentSize - position);
-                String frist = result_json.Substring(0, 1);
                 Nstream.Close();
                 MStream.Close();
                 return result_json;

@@ -40,7 +40,6 @@ namespace AutoUpdate
         {
             Spb_Pic_.Image = AutoUpdate.Properties.Resources.zhuan_wai;
             SkP_nei.Image = AutoUpdate.Properties.Resources.zhuan_nei;
-            timer.Enabled = true;
             timer.Interval = 1;
             timer.Enabled = true;
             image = Spb_Pic_.Image;
@@ -65,7 +64,7 @@ namespace AutoUpdate
             // Draw the image centered on its upper left corner.
             graphics.DrawImage(image,
                 -image.Width / 2f, -image.Height / 2f,
-                (float)image.Width, (float)image.Height);
+                image.Width, image.Height);
         }
 
         //停止转
@@ -88,8 +87,6 @@ namespace AutoUpdate
 
         public void StartMainPro()
         {
-            string startupPath = System.Windows.Forms.Application.StartupPath;
-
             System.Diagnostics.Process Pro = new System.Diagnostics.Process();
             Pro.StartInfo.FileName = "DorterenPC20.exe";
             Pro.Start();
@@ -101,10 +98,6 @@ namespace AutoUpdate
         {
             try
             {
-                //获取当前可执行文件的物理地址
-                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-                //获取可执行文件的版本信息
-                FileVersionInfo ver = FileVersionInfo.GetVersionInfo(assembly.Location);
                 //Get version
                 string localVer = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 //Get json info
@@ -139,7 +132,7 @@ namespace AutoUpdate
                 BaseJson<PCVersion> personJson = JSON.parse<BaseJson<PCVersion>>(jsondata);
                 PhoneHelperpath_ = personJson.data.increment;//获取json的下载内容
                 string fileName = PhoneHelperpath_.Substring(PhoneHelperpath_.LastIndexOf('/') + 1);
-                string directory = Path.Combine(System.Environment.CurrentDirectory);
+                string directory = System.Environment.CurrentDirectory;
                 string path = Path.Combine(directory, fileName);
                 if (System.IO.File.Exists(path))//如已存在同名压缩文件，则先删除
                 {
@@ -169,8 +162,7 @@ namespace AutoUpdate
         private void UnZip(string fileName)
         {
             UnZip un = new UnZip();
-            string romePackpath = fileName;
-            un.DoUnzip(romePackpath, new UnZip.StartMainPro(StartMainPro));
+            un.DoUnzip(fileName, new UnZip.StartMainPro(StartMainPro));
 
         }
 
