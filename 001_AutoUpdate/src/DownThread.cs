@@ -19,12 +19,12 @@ namespace AutoUpdate
         string FileName_;
 
 
-        public void down(string url, string FileName, ShowProgressDelegate process, UnZipDelegate unZip,Control t)
+        public void down(string url, string FileName, ShowProgressDelegate process, UnZipDelegate unZip,Control invokeControl)
         {
             unZip_ = unZip;
             FileName_ = FileName;
             process_ = process;
-            invokeControl_ = t;
+            invokeControl_ = invokeControl;
             if (dl_ == null)
             {
                 string directory = Environment.CurrentDirectory;
@@ -45,16 +45,16 @@ namespace AutoUpdate
 
         private void SetProgress(object state)
         {
-            object[] objectss = new object[2] { 100, 0 };
+            object[] progressArgs = new object[2] { 100, 0 };
             try
             {
                 while (!dl_.IsFinished)
                 {
                     dl_.Download();
-                    objectss[1] = (int)dl_.CurrentProgress;
+                    progressArgs[1] = (int)dl_.CurrentProgress;
                     if (process_ != null)
                     {
-                        invokeControl_.Invoke(process_, objectss);
+                        invokeControl_.Invoke(process_, progressArgs);
                     }
                 }
             }

@@ -14,14 +14,14 @@ namespace AutoUpdate
 
         String url_;
         Control ctrl_;
-        public void getDownUrl(string url,downLoadEnd t, Control ctrl)
+        public void getDownUrl(string url,downLoadEnd callback, Control ctrl)
         {
             url_ = url;
             ctrl_ = ctrl;
             System.Threading.ParameterizedThreadStart pts = new System.Threading.ParameterizedThreadStart(jsonDown);
             System.Threading.Thread downLoadThread = new System.Threading.Thread(pts);
             downLoadThread.IsBackground = true;
-            downLoadThread.Start(t);
+            downLoadThread.Start(callback);
          }
 
         public void jsonDown(object arg)
@@ -69,8 +69,8 @@ namespace AutoUpdate
             {
             }
 
-            downLoadEnd t = (downLoadEnd)arg;
-            ctrl_.Invoke(t, result_json);
+            downLoadEnd callback = (downLoadEnd)arg;
+            ctrl_.Invoke(callback, result_json);
 
              
         }

@@ -104,10 +104,10 @@ namespace AutoUpdate
 
         public void GetTotalSize()
         {
-            HttpWebRequest HttpWebRequest1 = (HttpWebRequest)HttpWebRequest.Create(url);
-            WebResponse Response = HttpWebRequest1.GetResponse();
-            totalSize = Response.ContentLength;
-            Response.Close();
+            HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
+            WebResponse response = request.GetResponse();
+            totalSize = response.ContentLength;
+            response.Close();
         }
 
         private byte[] Buffer { get { if (bufferSize <= 0) bufferSize = 1024; return new byte[bufferSize]; } }

@@ -80,7 +80,7 @@ namespace AutoUpdate
             Sl_PromptMes.Text = "Dorteren VR助手已是最新版本";
         }
 
-        private void isFinish(string fileName)
+        private void DownloadFinished(string fileName)
         {
             this.UnZip(fileName);
         }
@@ -102,9 +102,9 @@ namespace AutoUpdate
                 string localVer = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 //Get json info
                 string jsondata = autohttpdown.getDownUrl(updateUrl);
-                BaseJson<PCVersion> personJson = JSON.parse<BaseJson<PCVersion>>(jsondata);
-                skl_updata_version.Text = personJson.data.versionCode;//获取json的版本号
-                int diffV = localVer.CompareTo(personJson.data.versionCode);//字符串比较
+                BaseJson<PCVersion> versionJson = JSON.parse<BaseJson<PCVersion>>(jsondata);
+                skl_updata_version.Text = versionJson.data.versionCode;//获取json的版本号
+                int diffV = localVer.CompareTo(versionJson.data.versionCode);//字符串比较
                 if (diffV != 0)
                 {
                     return true;
@@ -121,7 +121,7 @@ namespace AutoUpdate
         }
 
 
-        private string PhoneHelperpath_;
+        private string incrementUrl_;
         public void Update()
         {
             try
@@ -129,9 +129,9 @@ namespace AutoUpdate
                 this.StartPicrotate();
                 //Get json info
                 string jsondata = autohttpdown.getDownUrl(updateUrl);
-                BaseJson<PCVersion> personJson = JSON.parse<BaseJson<PCVersion>>(jsondata);
-                PhoneHelperpath_ = personJson.data.increment;//获取json的下载内容
-                string fileName = PhoneHelperpath_.Substring(PhoneHelperpath_.LastIndexOf('/') + 1);
+                BaseJson<PCVersion> versionJson = JSON.parse<BaseJson<PCVersion>>(jsondata);
+                incrementUrl_ = versionJson.data.increment;//获取json的下载内容
+                string fileName = incrementUrl_.Substring(incrementUrl_.LastIndexOf('/') + 1);
                 string directory = System.Environment.CurrentDirectory;
                 string path = Path.Combine(directory, fileName);
                 if (System.IO.File.Exists(path))//如已存在同名压缩文件，则先删除
@@ -140,7 +140,7 @@ namespace AutoUpdate
                 }
                 if (!System.IO.File.Exists(path))//如果不存在，进行下载
                 {
-                    down_.down(PhoneHelperpath_.Trim(), fileName, new DownThread.ShowProgressDelegate(this.ShowProgress), new DownThread.UnZipDelegate(this.isFinish), this);
+                    down_.down(incrementUrl_.Trim(), fileName, new DownThread.ShowProgressDelegate(this.ShowProgress), new DownThread.UnZipDelegate(this.DownloadFinished), this);
                 }
                 else
                 {
