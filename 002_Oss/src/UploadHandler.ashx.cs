@@ -20,8 +20,8 @@ namespace Oss
             context.Response.ContentType = "application/json;charset=UTF-8";
 
 
-            HttpPostedFile fileDatas = context.Request.Files["Filedata"];
-            if (fileDatas != null)
+            HttpPostedFile fileData = context.Request.Files["Filedata"];
+            if (fileData != null)
             {
                 
                 string accessKeyId = "YOUR_ACCESS_KEY_ID";
@@ -37,10 +37,10 @@ namespace Oss
                 metadata.ContentType = "image/jpeg";
 
                 //文件名前缀
-                string objectName = "pic/" + GetLeafName(fileDatas.FileName);
+                string objectName = "pic/" + GetLeafName(fileData.FileName);
 
                 //上传
-                var re = ossClient.PutObject(bucketName, objectName, fileDatas.InputStream, metadata);
+                ossClient.PutObject(bucketName, objectName, fileData.InputStream, metadata);
 
                 //判断是否公开读取，不公开的读取私有地址
                 AccessControlList acl = ossClient.GetBucketAcl(bucketName);

@@ -60,7 +60,7 @@ namespace Oss
             string objectName = "sex/" + GetLeafName(FileUpload1.FileName);
           
             //上传
-            var re = ossClient.PutObject(bucketName, objectName, FileUpload1.PostedFile.InputStream, metadata);
+            ossClient.PutObject(bucketName, objectName, FileUpload1.PostedFile.InputStream, metadata);
 
             //获取文件
             OssObject ossObject = ossClient.GetObject(bucketName, objectName);
