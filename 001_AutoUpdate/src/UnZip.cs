@@ -17,10 +17,10 @@ namespace AutoUpdate
         StartMainPro StartMainPro_;
 
 
-        public void DoUnzip(string from, StartMainPro d)
+        public void DoUnzip(string from, StartMainPro startMainPro)
         {
             fromPath = from;
-            StartMainPro_ = d;
+            StartMainPro_ = startMainPro;
 
             ParameterizedThreadStart pts = new ParameterizedThreadStart(unzipThread);
             Thread unzipTh = new Thread(pts);
